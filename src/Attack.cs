@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class Attack : MonoBehaviour
+{
+    public abstract void StartAttack(Companion attacker, float attackMultiplier, int overdriveToConsume);
+}

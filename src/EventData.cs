@@ -1,0 +1,14 @@
+[System.Serializable]
+public class EventData
+{
+    public int MyID { get; set; }
+    
+    public bool IsAlreadyShown { get; set; }
+
+    public EventData(int ID, bool alreadyShown)
+    {
+        this.MyID = ID;
+
+        this.IsAlreadyShown = alreadyShown;
+    }
+}

@@ -1,0 +1,50 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+
+public class GlitchEffect : MonoBehaviour
+{
+    IEnumerator GlitchEffectCoroutine(float duration, float intensity, Vector2 maxOffset, UnityAction onStart, UnityAction onComplete)
+    {
+        onStart?.Invoke();
+        float durationCount = duration;
+        int glitchesCount = 0;
+        while(durationCount > 0)
+        {
+            if(Random.Range(0, 10000) < 10000 * intensity)
+            {
+                if(glitchesCount % 2 == 0)
+                {
+                    MoveInstantly(GetPosition() + new Vector2(Random.Range(0, maxOffset.x), Random.Range(0, maxOffset.y)));
+                }
+                else
+                {
+                    MoveInstantly(GetPosition() - new Vector2(Random.Range(0, maxOffset.x), Random.Range(0, maxOffset.y)));
+                }
+                SFXManager.MyInstance.PlaySound("glitch");
+
+                glitchesCount++;
+            }
+            durationCount -= Time.deltaTime;
+            yield return null;
+        }
+
+        onComplete?.Invoke();
+    }
+
+    public void StartGlitch(float duration, float intensity, Vector2 maxOffset, UnityAction onStart, UnityAction onComplete)
+    {
+        StartCoroutine(GlitchEffectCoroutine(duration, intensity, maxOffset, onStart, onComplete));
+    }
+
+    public void MoveInstantly(Vector2 endPos)
+    {
+        transform.localPosition = endPos;
+    }
+
+    public Vector2 GetPosition()
+    {
+        return transform.localPosition;
+    }
+}

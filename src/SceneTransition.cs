@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SceneTransition : MonoBehaviour {
+
+	public void OnFadeStart(){
+        SceneChanger.MyInstance.OnFadeStart();
+    }
+    public void OnFadeComplete(){
+        SceneChanger.MyInstance.OnFadeComplete();
+    }
+}

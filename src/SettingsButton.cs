@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SettingsButton : UIButton {
+
+    public Fadeable component;
+}
