@@ -23,15 +23,15 @@ public class ConfirmProfilePanel : MonoBehaviour
     [SerializeField] private Button yesButton;
     [SerializeField] private Button noButton;
 
-    public void SetComponents(string title, UnityAction onYesClick, UnityAction onNoClick)
+    public void SetComponents(string title, UnityAction onYes, UnityAction onNo)
     {
         this.title.text = title;
 
         yesButton.onClick.RemoveAllListeners();
-        yesButton.onClick.AddListener(onYesClick);
+        yesButton.onClick.AddListener(onYes);
 
         noButton.onClick.RemoveAllListeners();
-        noButton.onClick.AddListener(onNoClick);
+        noButton.onClick.AddListener(onNo);
     }
 
     public void Fade()

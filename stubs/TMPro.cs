@@ -1,0 +1,65 @@
+/*
+ * Stand-in for TextMeshPro (TMPro): a text with colour, size and font asset, and a dropdown whose
+ * value is clamped to its options and raises onValueChanged when it changes.
+ */
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace TMPro
+{
+    public class TMP_FontAsset : ScriptableObject { }
+
+    public class TMP_Text : Graphic
+    {
+        [SerializeField] string m_text = "";
+        [SerializeField] float m_fontSize = 36;
+        [SerializeField] TMP_FontAsset m_fontAsset;
+        public string text { get => m_text; set => m_text = value; }
+        public float fontSize { get => m_fontSize; set => m_fontSize = value; }
+        public TMP_FontAsset font { get => m_fontAsset; set => m_fontAsset = value; }
+    }
+
+    public class TMP_Dropdown : Selectable
+    {
+        public class OptionData
+        {
+            public string text;
+        }
+
+        public class DropdownEvent : UnityEvent<int> { }
+
+        [SerializeField] List<OptionData> m_Options = new List<OptionData>();
+        [SerializeField] int m_Value;
+
+        public List<OptionData> options => m_Options;
+        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
+
+        public int value
+        {
+            get => m_Value;
+            set
+            {
+                int clamped = System.Math.Max(0, System.Math.Min(value, options.Count - 1));
+                if (clamped == m_Value) return;
+                m_Value = clamped;
+                onValueChanged.Invoke(clamped);
+            }
+        }
+
+        public void ClearOptions()
+        {
+            options.Clear();
+            m_Value = 0;
+        }
+
+        public void AddOptions(List<string> options)
+        {
+            foreach (string option in options) m_Options.Add(new OptionData { text = option });
+        }
+
+        /// <summary>The caption always shows the chosen option here.</summary>
+        public void RefreshShownValue() { }
+    }
+}
