@@ -66,6 +66,7 @@ public class SettingsManager : MonoBehaviour
 
         //Añadimos las resoluciones a la lista
         resolutionDropdown.AddOptions(options);
+        SetDropdownResolution(currentResolutionIndex);
     }
     public void ReturnToMenu()
     {
