@@ -71,7 +71,7 @@ public class AttackBar : Bar
     {
         base.Update();
 
-        if (attacking)
+        if (attacking && !BattleManager.MyInstance.someoneWon)
         {
             attackCountdown -= Time.deltaTime;
             bar.localScale = new Vector3(attackCountdown / attackRate, 1, 1);

@@ -142,7 +142,7 @@ public class BattleManager : MonoBehaviour
 
     private void KillAll()
     {
-        for (int i = 0; i < enemyTroops.Count; i++)
+        for (int i = enemyTroops.Count - 1; i >= 0; i--)
         {
             enemyTroops[i].GetComponent<HealthManager>().Damage(enemyTroops[i].GetComponent<HealthManager>().MyCurrentHealth);
         }
@@ -163,6 +163,7 @@ public class BattleManager : MonoBehaviour
 			}
 		}
 
+        enemyTroops.ForEach(troop => troop.GetComponent<Troop>().StopAttacking());
         SceneChanger.MyInstance.ChangeScene("World");
     }
 
