@@ -30,12 +30,11 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         [SerializeField] float m_OrthographicSize = 5;
-        public float orthographicSize { get => m_OrthographicSize; set => m_OrthographicSize = value; }
 
         /// <summary>The first active, enabled camera tagged MainCamera.</summary>
         public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
 
-        Vector2 HalfView => new Vector2(orthographicSize * Screen.width / Screen.height, orthographicSize);
+        Vector2 HalfView => new Vector2(m_OrthographicSize * Screen.width / Screen.height, m_OrthographicSize);
 
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {

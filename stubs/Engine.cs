@@ -64,7 +64,9 @@ namespace UnityEngine
             pointerTarget = hovered = null;
             Quit = false;
             Input.Reset();
-            Screen.Reset();
+            Screen.SetResolution(1920, 1080, true);
+            QualitySettings.SetQualityLevel(3);
+            Cursor.visible = true;
             Physics2D.contacts.Clear();
         }
 

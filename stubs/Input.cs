@@ -55,7 +55,6 @@ namespace UnityEngine
             held.Clear();
             EndFrame();
             mousePosition = Vector3.zero;
-            Cursor.visible = true;
         }
     }
 
@@ -86,12 +85,6 @@ namespace UnityEngine
             Screen.width = width;
             Screen.height = height;
             fullScreen = fullscreen;
-        }
-
-        internal static void Reset()
-        {
-            SetResolution(1920, 1080, true);
-            QualitySettings.SetQualityLevel(3);
         }
     }
 

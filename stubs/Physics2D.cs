@@ -50,10 +50,10 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        internal Collision2D(Collider2D other) { collider = other; }
-        public Collider2D collider { get; }
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
+        readonly Collider2D other;
+        internal Collision2D(Collider2D other) { this.other = other; }
+        public GameObject gameObject => other.gameObject;
+        public Transform transform => other.transform;
     }
 
     public struct RaycastHit2D

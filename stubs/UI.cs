@@ -92,18 +92,17 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         public class SliderEvent : UnityEvent<float> { }
-        [SerializeField] float m_MinValue, m_MaxValue = 1, m_Value;
+        [SerializeField] float m_MaxValue = 1, m_Value;
 
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        public float minValue { get => m_MinValue; set { m_MinValue = value; m_Value = Mathf.Clamp(m_Value, m_MinValue, m_MaxValue); } }
-        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; m_Value = Mathf.Clamp(m_Value, m_MinValue, m_MaxValue); } }
+        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; m_Value = Mathf.Clamp(m_Value, 0, m_MaxValue); } }
 
         public float value
         {
             get => m_Value;
             set
             {
-                float clamped = Mathf.Clamp(value, m_MinValue, m_MaxValue);
+                float clamped = Mathf.Clamp(value, 0, m_MaxValue);
                 if (clamped == m_Value) return;
                 m_Value = clamped;
                 onValueChanged.Invoke(clamped);

@@ -240,7 +240,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void AFallenCompanionStaysAtOneHealthAndTheSelectionAndTheTroopsMoveOn()
+    public async Task AFallenCompanionStaysAtOneHealthAndTheSelectionAndTheTroopsMoveOn()
     {
         var game = new Game();
         game.Play(ToBattle);
@@ -252,7 +252,8 @@ public class BattleTests
         screen = game.Until(s => Values(s, "PV")[1] < 110);
         Assert.Equal(new[] { 1, 110 - 28 - 24 }, Values(screen, "PV"));
         Of<HealthManager>("Leo").MyCurrentHealth = 1;
-        Assert.True(Task.Run(() => game.Play("wait 5.5")).Wait(10000), "the troop striking after the last companion fell never ended");
+        Task play = Task.Run(() => game.Play("wait 5.5"));
+        Assert.True(await Task.WhenAny(play, Task.Delay(10000)) == play, "the troop striking after the last companion fell never ended");
         Assert.Equal("\"¡Has perdido!\"", Seen(game.Look(), "Mensaje"));
     }
 }
