@@ -1,5 +1,5 @@
 /*
- * The Settings scene (jobs 12 to 14), the saved settings read back, and the Intro cutscene (job 15).
+ * The Settings scene (jobs 12 to 14) and the saved settings read back.
  */
 using System.IO;
 using System.Linq;
@@ -76,24 +76,5 @@ public class SettingsTests
         Assert.StartsWith("screen 1366x768", game.Look());
         Assert.Contains("Bloom off", game.Look());
         Assert.Equal(0.2f, Source("Fuente de voz").volume);
-    }
-
-    [Fact]
-    public void TheCutsceneTypesEachLineWithItsImageAndVoiceAndSpaceCompletesThenPages()
-    {
-        var game = new Game();
-        Assert.Contains("sound: voz del valle", game.Play(NewGame));
-        string screen = game.Look();
-        Assert.Equal("sprite valle", Seen(screen, "Imagen de la cinematica"));
-        Assert.Matches("^\"Hace .*[^.]\"$", Seen(screen, "Texto de la cinematica"));
-        game.Play("key Space");
-        Assert.Equal("\"Hace mucho tiempo, la paz reinaba en el valle.\"", Seen(game.Look(), "Texto de la cinematica"));
-        Assert.Contains("sound: voz de los ladrones", game.Play("key Space\nwait 4"));
-        screen = game.Look();
-        Assert.Equal("sprite ladrones", Seen(screen, "Imagen de la cinematica"));
-        Assert.Equal("\"Hasta que una banda de ladrones, sin piedad, llego al camino.\"", Seen(screen, "Texto de la cinematica"));
-        Assert.Contains("sound: voz de la partida", game.Play("key Space\nwait 3"));
-        Assert.DoesNotContain("scene: World", game.Output.ToString());
-        Assert.Contains("scene: World", game.Play("key Space\nwait 1.1"));
     }
 }

@@ -1,5 +1,6 @@
 /*
- * The World (jobs 16 to 22), played from a new game, and the World's public calls of job 32.
+ * The Intro (job 15) and the World (jobs 16 to 22), played from a new game, and the World's public
+ * calls of job 32.
  */
 using System;
 using System.Linq;
@@ -12,6 +13,25 @@ public class WorldTests
     static readonly string InWorld = ToWorld + EndDialogue;
     /// <summary>Walks down into the path event and ends its dialogue.</summary>
     const string PathEvent = "hold DownArrow\nwait 1\nrelease DownArrow\nwait 1\nkey Space\nwait 0.5\n";
+
+    [Fact]
+    public void TheCutsceneTypesEachLineWithItsImageAndVoiceAndSpaceCompletesThenPages()
+    {
+        var game = new Game();
+        Assert.Contains("sound: voz del valle", game.Play(NewGame));
+        string screen = game.Look();
+        Assert.Equal("sprite valle", Seen(screen, "Imagen de la cinematica"));
+        Assert.Matches("^\"Hace .*[^.]\"$", Seen(screen, "Texto de la cinematica"));
+        game.Play("key Space");
+        Assert.Equal("\"Hace mucho tiempo, la paz reinaba en el valle.\"", Seen(game.Look(), "Texto de la cinematica"));
+        Assert.Contains("sound: voz de los ladrones", game.Play("key Space\nwait 4"));
+        screen = game.Look();
+        Assert.Equal("sprite ladrones", Seen(screen, "Imagen de la cinematica"));
+        Assert.Equal("\"Hasta que una banda de ladrones, sin piedad, llego al camino.\"", Seen(screen, "Texto de la cinematica"));
+        Assert.Contains("sound: voz de la partida", game.Play("key Space\nwait 3"));
+        Assert.DoesNotContain("scene: World", game.Output.ToString());
+        Assert.Contains("scene: World", game.Play("key Space\nwait 1.1"));
+    }
 
     [Fact]
     public void TheWorldOpensWhereTheProfileWasSavedWithShownEventsHidden()
