@@ -136,7 +136,7 @@ namespace UnityEngine
 
         internal static List<GameObject> LiveObjects() => objects.Where(go => !go.destroyed && go.activeInHierarchy && !go.Root.prefab).ToList();
 
-        static List<MonoBehaviour> Behaviours() => LiveObjects().SelectMany(go => go.components).OfType<MonoBehaviour>().ToList();
+        static MonoBehaviour[] Behaviours() => Object.FindObjectsOfType<MonoBehaviour>();
 
         static bool Runs(MonoBehaviour mb) => !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy;
 

@@ -34,6 +34,18 @@ sealed class Game
         Capture(Program.Start);
     }
 
+    /// <summary>A new start on a data folder where each of the plays was played from a start of its own.</summary>
+    public static Game After(params string[] plays)
+    {
+        var game = new Game();
+        foreach (string play in plays)
+        {
+            game.Play(play);
+            game = new Game(game.Folder);
+        }
+        return game;
+    }
+
     public string Path(string file) => Folder + "/" + file;
 
     /// <summary>Plays the commands and returns what the game printed meanwhile.</summary>

@@ -60,9 +60,7 @@ public class MenuTests
     [Fact]
     public void ASavedSlotShowsItsNameDateAndDifficultyAndAFreeSlotItsEmptyContent()
     {
-        string folder = new Game().Folder;
-        new Game(folder).Play(NewGame);
-        var game = new Game(folder);
+        var game = After(NewGame);
         game.Play(Title + "click Nueva partida\nwait 2");
         string screen = game.Look();
         DateTime today = DateTime.Now;
@@ -122,9 +120,7 @@ public class MenuTests
     [Fact]
     public void NewGameInAUsedSlotAsksToReplaceItAndYesDeletesItForTheDifficulties()
     {
-        string folder = new Game().Folder;
-        new Game(folder).Play(NewGame);
-        var game = new Game(folder);
+        var game = After(NewGame);
         game.Play(Title + "click Nueva partida\nwait 2\nclick Partida 1\nwait 1");
         Assert.Equal("\"¿Estas seguro que quieres reemplazar la partida 1?\"", Seen(game.Look(), "Pregunta"));
         Assert.Equal("alpha 0.5", Seen(game.Look(), "Partida 1"));
@@ -139,10 +135,7 @@ public class MenuTests
     [Fact]
     public void TheDeleteButtonAsksThenEmptiesTheSlotAndKeyXDeletesEveryProfile()
     {
-        string folder = new Game().Folder;
-        new Game(folder).Play(NewGameIn(1));
-        new Game(folder).Play(NewGameIn(2));
-        var game = new Game(folder);
+        var game = After(NewGameIn(1), NewGameIn(2));
         game.Play(Title + "click Nueva partida\nwait 2\nclick Borrar 1\nwait 1");
         Assert.Equal("\"¿Estas seguro que quieres borrar la partida 1?\"", Seen(game.Look(), "Pregunta"));
         game.Play("click Si\nwait 1");
@@ -157,9 +150,7 @@ public class MenuTests
     [Fact]
     public void LoadingASavedSlotPlaysTheVideoAndOpensTheWorldFromThatSave()
     {
-        string folder = new Game().Folder;
-        new Game(folder).Play(NewGameIn(2));
-        var game = new Game(folder);
+        var game = After(NewGameIn(2));
         game.Play(Title + "click Cargar partida\nwait 2\nclick Cargar 1\nwait 2");
         Assert.DoesNotContain("video:", game.Output.ToString());
         string printed = game.Play("click Cargar 2\nwait 2.5");
@@ -171,10 +162,7 @@ public class MenuTests
     [Fact]
     public void ContinueOpensTheWorldFromTheProfileSavedLast()
     {
-        string folder = new Game().Folder;
-        new Game(folder).Play(NewGameIn(2));
-        new Game(folder).Play(NewGameIn(1));
-        var game = new Game(folder);
+        var game = After(NewGameIn(2), NewGameIn(1));
         game.Play(Title);
         Assert.Equal("", Seen(game.Look(), "Continuar"));
         Assert.Matches("video: video de transicion\n(.|\n)*scene: World", game.Play("click Continuar\nwait 2.5"));
