@@ -1,6 +1,6 @@
 /*
- * The "Settings" scene: SettingsManager with an audio and a graphics tab, each control wired to its
- * setter, and the Aplicar, Por defecto and Volver buttons.
+ * The "Settings" scene: SettingsManager with an audio and a graphics tab, its controls, and the
+ * Aplicar, Por defecto and Volver buttons.
  */
 using System.Collections.Generic;
 using TMPro;
@@ -16,19 +16,17 @@ static class Settings
         Transform canvas = Ui("Lienzo", null).transform;
 
         Fadeable audioPanel = Ui<Fadeable>("Panel de sonido", canvas);
-        Slider music = Volume("Volumen de musica", audioPanel.transform, settings.SetMusicVolume);
-        Slider effects = Volume("Volumen de efectos", audioPanel.transform, settings.SetEffectsVolume);
-        Slider voice = Volume("Volumen de voz", audioPanel.transform, settings.SetVoiceVolume);
+        Slider music = Volume("Volumen de musica", audioPanel.transform);
+        Slider effects = Volume("Volumen de efectos", audioPanel.transform);
+        Slider voice = Volume("Volumen de voz", audioPanel.transform);
 
         Fadeable graphicsPanel = Hidden(Ui<Fadeable>("Panel de graficos", canvas));
         TMP_Dropdown resolution = Ui<TMP_Dropdown>("Resolucion", graphicsPanel.transform);
-        resolution.onValueChanged.AddListener(settings.SetResolution);
         TMP_Dropdown quality = Ui<TMP_Dropdown>("Calidad", graphicsPanel.transform);
         quality.AddOptions(new List<string> { "Baja", "Media", "Alta", "Ultra" });
         quality.value = 3;
-        quality.onValueChanged.AddListener(settings.SetQuality);
-        Toggle fullscreen = Switch("Pantalla completa", graphicsPanel.transform, settings.SetFullScreen);
-        Toggle postprocess = Switch("Postprocesado", graphicsPanel.transform, settings.SetPostprocess);
+        Toggle fullscreen = Switch("Pantalla completa", graphicsPanel.transform);
+        Toggle postprocess = Switch("Postprocesado", graphicsPanel.transform);
 
         SettingsButton[] tabs = { Tab("Sonido", canvas, settings, audioPanel), Tab("Graficos", canvas, settings, graphicsPanel) };
         tabs[0].GetComponent<Image>().color = new Color32(21, 255, 243, 255);
@@ -41,19 +39,17 @@ static class Settings
             "qualityDropdown", quality, "fullscreenToggle", fullscreen, "postProcessTogge", postprocess);
     }
 
-    static Slider Volume(string name, Transform panel, UnityEngine.Events.UnityAction<float> apply)
+    static Slider Volume(string name, Transform panel)
     {
         Slider slider = Ui<Slider>(name, panel);
         slider.value = 1;
-        slider.onValueChanged.AddListener(apply);
         return slider;
     }
 
-    static Toggle Switch(string name, Transform panel, UnityEngine.Events.UnityAction<bool> apply)
+    static Toggle Switch(string name, Transform panel)
     {
         Toggle toggle = Ui<Toggle>(name, panel);
         toggle.isOn = true;
-        toggle.onValueChanged.AddListener(apply);
         return toggle;
     }
 

@@ -30,15 +30,22 @@ public class SettingsTests
     }
 
     [Fact]
-    public void EachControlAppliesAtOnce()
+    public void TheControlsAndTheDefaultsTakeEffectOnlyOnAplicar()
     {
         var game = new Game();
-        game.Play(ToSettings + "set Volumen de musica 0.3\nset Volumen de efectos 0.4\nset Volumen de voz 0.6\nset Calidad Baja\n"
-            + "set Resolucion 1280x720\nset Pantalla completa false\nset Postprocesado false");
-        Assert.Equal(new[] { 0.3f, 0.4f, 0.6f }, new[] { "Fuente de musica", "Fuente de efectos", "Fuente de voz" }.Select(s => Source(s).volume));
+        game.Play(ToSettings + "set Volumen de musica 0.3\nset Calidad Baja\nset Resolucion 1280x720\nset Pantalla completa false\nset Postprocesado false");
         string screen = game.Look();
+        Assert.StartsWith("screen 1920x1080, fullscreen, quality 3,", screen);
+        Assert.Contains("Bloom on", screen);
+        Assert.Equal(1f, Source("Fuente de musica").volume);
+        game.Play("click Aplicar");
+        screen = game.Look();
         Assert.StartsWith("screen 1280x720, quality 0,", screen);
         Assert.Contains("Bloom off", screen);
+        Assert.Equal(0.3f, Source("Fuente de musica").volume);
+        game.Play("click Por defecto");
+        Assert.StartsWith("screen 1280x720, quality 0,", game.Look());
+        Assert.Equal(0.3f, Source("Fuente de musica").volume);
     }
 
     [Fact]
