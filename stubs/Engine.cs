@@ -396,8 +396,8 @@ namespace UnityEngine
 
         #region Pointer
 
-        /// <summary>As the event system: the pointer enters and leaves what it is on, and a left click reaches a Button there.</summary>
-        /// <summary>Enter, exit and a button's click reach only UI that a canvas draws: an object whose root is a UI root.</summary>
+        /// <summary>As the event system: the pointer enters and leaves what it is on, and a left click reaches a Button there;
+        /// only UI that a canvas draws is reached: an object whose root is a UI root.</summary>
         static void DispatchPointer()
         {
             GameObject now = pointerTarget != null && pointerTarget.activeInHierarchy && pointerTarget.Root.transform is RectTransform && Groups(pointerTarget).All(g => g.blocksRaycasts) ? pointerTarget : null;

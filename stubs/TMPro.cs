@@ -1,10 +1,9 @@
 /*
  * Stand-in for TextMeshPro (TMPro): a text with colour, size and font asset, and a dropdown whose
- * value is clamped to its options and raises onValueChanged when it changes.
+ * value is clamped to its options.
  */
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace TMPro
@@ -28,25 +27,11 @@ namespace TMPro
             public string text;
         }
 
-        public class DropdownEvent : UnityEvent<int> { }
-
         [SerializeField] List<OptionData> m_Options = new List<OptionData>();
         [SerializeField] int m_Value;
 
         public List<OptionData> options => m_Options;
-        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
-
-        public int value
-        {
-            get => m_Value;
-            set
-            {
-                int clamped = System.Math.Max(0, System.Math.Min(value, options.Count - 1));
-                if (clamped == m_Value) return;
-                m_Value = clamped;
-                onValueChanged.Invoke(clamped);
-            }
-        }
+        public int value { get => m_Value; set => m_Value = System.Math.Max(0, System.Math.Min(value, options.Count - 1)); }
 
         public void ClearOptions()
         {

@@ -1,8 +1,8 @@
 /*
  * Stand-in for Unity's UI (UnityEngine.UI: Image, Text, Button, Slider, Toggle; CanvasGroup),
  * UnityEngine.Events (UnityAction, UnityEvent) and UnityEngine.EventSystems (the pointer
- * interfaces). Controls keep their state; Slider and Toggle raise onValueChanged when their value
- * changes. Clicks reach a Button through Engine, as the event system does.
+ * interfaces). Controls keep their state. Clicks reach a Button through Engine, as the event
+ * system does.
  */
 using System.Collections.Generic;
 using System.Linq;
@@ -24,7 +24,6 @@ namespace UnityEngine
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     public class UnityEvent
     {
@@ -32,13 +31,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (UnityAction call in listeners.ToList()) call(); }
-    }
-
-    public class UnityEvent<T0>
-    {
-        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in listeners.ToList()) call(arg0); }
     }
 }
 
@@ -91,41 +83,15 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
         [SerializeField] float m_MaxValue = 1, m_Value;
 
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         public float maxValue { get => m_MaxValue; set { m_MaxValue = value; m_Value = Mathf.Clamp(m_Value, 0, m_MaxValue); } }
-
-        public float value
-        {
-            get => m_Value;
-            set
-            {
-                float clamped = Mathf.Clamp(value, 0, m_MaxValue);
-                if (clamped == m_Value) return;
-                m_Value = clamped;
-                onValueChanged.Invoke(clamped);
-            }
-        }
+        public float value { get => m_Value; set => m_Value = Mathf.Clamp(value, 0, m_MaxValue); }
     }
 
     public class Toggle : Selectable
     {
-        public class ToggleEvent : UnityEvent<bool> { }
         [SerializeField] bool m_IsOn;
-
-        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-
-        public bool isOn
-        {
-            get => m_IsOn;
-            set
-            {
-                if (value == m_IsOn) return;
-                m_IsOn = value;
-                onValueChanged.Invoke(value);
-            }
-        }
+        public bool isOn { get => m_IsOn; set => m_IsOn = value; }
     }
 }
