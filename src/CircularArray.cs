@@ -37,8 +37,16 @@ public class CircularArray<T>
 
     public void Remove(T obj)
     {
-        elements.Remove(obj);
-        IncreaseIndex();
+        int removedIndex = elements.IndexOf(obj);
+
+        if (elements.Remove(obj) && removedIndex < index)
+        {
+            index--;
+        }
+        else if (index > elements.Count - 1)
+        {
+            index = 0;
+        }
     }
 
     public T Peek()

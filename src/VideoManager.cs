@@ -46,9 +46,9 @@ public class VideoManager : MonoBehaviour
         
         if(onComplete != null)
         {
+            // The handler, added on the first call only, invokes the onComplete stored in temp whenever the clip reaches its end.
+            if (temp == null) videoPlayer.loopPointReached += (VideoPlayer vp) => { temp.Invoke(); };
             temp = onComplete;
-            // The handler invokes the onComplete stored in temp whenever the clip reaches its end.
-            videoPlayer.loopPointReached += (VideoPlayer vp) => { temp.Invoke(); };
         }
 
         videoPlayer.SetTargetAudioSource(0, SFXManager.MyInstance.voiceAudioSource);

@@ -217,6 +217,12 @@ public class BattleTests
         array.Add("c");
         array.Remove("c");
         Assert.Equal("b", array.Peek());
+        foreach (string s in new[] { "c", "d", "e" }) array.Add(s);
+        array.Next();
+        array.Remove("b");
+        Assert.Equal("c", array.Peek());
+        array.Remove("x");
+        Assert.Equal("c", array.Peek());
     }
 
     [Fact]

@@ -167,6 +167,10 @@ public class MenuTests
         Assert.Equal("", Seen(game.Look(), "Continuar"));
         Assert.Matches("video: video de transicion\n(.|\n)*scene: World", game.Play("click Continuar\nwait 2.5"));
         Assert.Equal(game.Path("profile1.mau"), GameManager.MyInstance.GetCurrentSavePath());
+        int ends = 0;
+        VideoManager.MyInstance.PlayVideo(0, () => ends++);
+        game.Play("wait 1.5");
+        Assert.Equal(1, ends);
     }
 
     [Fact]
