@@ -52,6 +52,7 @@ public class AttackSystem : MonoBehaviour
     {
         Debug.Log("Ataque empezado");
         panel.FadeInstantly();
+        correctSlots = 0;
         counter = maxTime;
         countdownSlider.maxValue = maxTime;
         SpawnSlots(n_slots);

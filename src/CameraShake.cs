@@ -19,9 +19,13 @@ public class CameraShake : MonoBehaviour
         }
     }
 
+    private Vector3 originalPos;
+
+    private int shakes;
+
     private IEnumerator ShakeCoroutine(float duration, float magnitude)
     {
-        Vector3 originalPos = transform.position;
+        if (shakes++ == 0) originalPos = transform.position;
 
         float elapsed = 0;
 
@@ -37,7 +41,7 @@ public class CameraShake : MonoBehaviour
             yield return null;
         }
 
-        transform.position = originalPos;
+        if (--shakes == 0) transform.position = originalPos;
     }
 
     public void Shake(float duration, float magnitude)

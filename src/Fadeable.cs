@@ -13,6 +13,8 @@ public class Fadeable : MonoBehaviour
 
     bool fadingIn, fadingOut;
 
+    IEnumerator showing, hiding;
+
     public bool IsShown
     {
         get { return canvasGroup.alpha == 1; }
@@ -32,11 +34,11 @@ public class Fadeable : MonoBehaviour
     {
         if(canvasGroup.alpha != 0)
         {
-            StartCoroutine(Hide(onStart, onComplete));
+            StartCoroutine(hiding = Hide(onStart, onComplete));
         }
         else
         {
-            StartCoroutine(Show(onStart, onComplete));
+            StartCoroutine(showing = Show(onStart, onComplete));
         }
     }
 
@@ -44,11 +46,11 @@ public class Fadeable : MonoBehaviour
     {
         if(canvasGroup.alpha != 0)
         {
-            StartCoroutine(Hide(null, null));
+            StartCoroutine(hiding = Hide(null, null));
         }
         else
         {
-            StartCoroutine(Show(null, null));
+            StartCoroutine(showing = Show(null, null));
         }
     }
 
@@ -65,7 +67,7 @@ public class Fadeable : MonoBehaviour
         {
             fadingOut = true;
             fadingIn = false;
-            StopCoroutine(Show(onStart, onComplete));
+            if (showing != null) StopCoroutine(showing);
 
             float startAlpha = canvasGroup.alpha;
             float progress = 0f;
@@ -106,7 +108,7 @@ public class Fadeable : MonoBehaviour
         {
             fadingOut = false;
             fadingIn = true;
-            StopCoroutine(Hide(onStart, onComplete));
+            if (hiding != null) StopCoroutine(hiding);
             
             float startAlpha = canvasGroup.alpha;
             float progress = 0f;

@@ -169,7 +169,7 @@ public class HealthManager : MonoBehaviour
     /// <param name="dmg"></param>
     public void Damage(int dmg)
     {
-        if (MyCurrentHealth > 0)
+        if (IsAlive && MyCurrentHealth > 0)
         {
             if (defensePercentage > .8f)
             {

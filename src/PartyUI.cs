@@ -70,6 +70,12 @@ public class PartyUI : MonoBehaviour
         ODText.text = ODSlider.value.ToString() + "/" + overdriveManager.MyMaxOverdrive;
     }
 
+    private void OnDestroy()
+    {
+        healthManager.onHealthChanged -= HealthManager_OnHealthChanged;
+        overdriveManager.onOverdriveChanged -= OverdriveManager_OnOverdriveChanged;
+    }
+
     private void HealthManager_OnHealthChanged()
     {
         ChangeHPValue(healthManager.MyCurrentHealth);

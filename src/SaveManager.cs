@@ -48,7 +48,7 @@ public class SaveManager : MonoBehaviour {
     public void Save(string path, EventZone[] events){
 
 
-        string difficulty = Load(path).MyProfileData.MyDifficulty;
+        string difficulty = Load(path)?.MyProfileData.MyDifficulty;
         try
         {
             BinaryFormatter formatter = new BinaryFormatter();
@@ -79,7 +79,7 @@ public class SaveManager : MonoBehaviour {
         try
         {
             BinaryFormatter formatter = new BinaryFormatter();
-            FileStream fStream = File.Open(path, FileMode.Open);
+            using FileStream fStream = File.Open(path, FileMode.Open);
         
             SaveData data = (SaveData)formatter.Deserialize(fStream);
             fStream.Close();
@@ -115,7 +115,7 @@ public class SaveManager : MonoBehaviour {
         try
         {
             BinaryFormatter formatter = new BinaryFormatter();
-            FileStream fStream = File.Open(Application.persistentDataPath +"/continue.mau", FileMode.Open);
+            using FileStream fStream = File.Open(Application.persistentDataPath +"/continue.mau", FileMode.Open);
         
             string data = (string)formatter.Deserialize(fStream);
             fStream.Close();

@@ -35,7 +35,7 @@ public static class SaveSystem{
         if(File.Exists(path))
         {
             BinaryFormatter formatter = new BinaryFormatter();
-            FileStream settingsFile = new FileStream(path, FileMode.Open);
+            using FileStream settingsFile = new FileStream(path, FileMode.Open);
 
             SettingsData data = formatter.Deserialize(settingsFile) as SettingsData;
             settingsFile.Close();

@@ -36,6 +36,7 @@ public class UIHability : UIButton
 
     private void Start()
     {
+        button.onClick.AddListener(() => { SFXManager.MyInstance.PlaySound("tick"); });
         button.onClick.AddListener(StartHability);
     }
 
