@@ -266,12 +266,12 @@ public class BattleManager : MonoBehaviour
     /// <param name="selectorEnabled">Whether the selector is enabled.</param>
     private void UpdatePartyUI(GameObject comp, bool selectorEnabled)
     {
-        Companion comp1 = comp.GetComponent<Companion>();
+        Companion companion = comp.GetComponent<Companion>();
 
-        HealthManager compHealth = comp1.GetComponent<HealthManager>();
-        OverdriveManager compOverdrive = comp1.GetComponent<OverdriveManager>();
-        comp1.partyUI.GetComponent<PartyUI>().
-        SetComponents(comp1.name, comp1.profile.battlePortrait, selectorEnabled, compHealth, compOverdrive);
+        HealthManager compHealth = companion.GetComponent<HealthManager>();
+        OverdriveManager compOverdrive = companion.GetComponent<OverdriveManager>();
+        companion.partyUI.GetComponent<PartyUI>().
+        SetComponents(companion.name, companion.profile.battlePortrait, selectorEnabled, compHealth, compOverdrive);
     }
 
     /// <summary>
@@ -290,15 +290,15 @@ public class BattleManager : MonoBehaviour
     /// <param name="comp">The comp.</param>
     private void UpdateStatsUI(GameObject comp)
     {
-        Companion comp1 = comp.GetComponent<Companion>();
+        Companion companion = comp.GetComponent<Companion>();
 
-        AttackManager compAttack = comp1.GetComponent<AttackManager>();
-        DefenseManager compDef = comp1.GetComponent<DefenseManager>();
-        StaminaManager compSta = comp1.GetComponent<StaminaManager>();
-        StrengthManager compStr = comp1.GetComponent<StrengthManager>();
-        AgiltyManager compAgi = comp1.GetComponent<AgiltyManager>();
+        AttackManager compAttack = companion.GetComponent<AttackManager>();
+        DefenseManager compDef = companion.GetComponent<DefenseManager>();
+        StaminaManager compSta = companion.GetComponent<StaminaManager>();
+        StrengthManager compStr = companion.GetComponent<StrengthManager>();
+        AgiltyManager compAgi = companion.GetComponent<AgiltyManager>();
 
-        statsPanel.UpdateComponents(comp1.profile.battlePortrait, compAttack.MyCurrentAttack, compDef.MyDefense, compSta.MyStamina, compStr.MyStrength, compAgi.MyAgility);
+        statsPanel.UpdateComponents(companion.profile.battlePortrait, compAttack.MyCurrentAttack, compDef.MyDefense, compSta.MyStamina, compStr.MyStrength, compAgi.MyAgility);
     }
 
     /// <summary>
@@ -321,7 +321,7 @@ public class BattleManager : MonoBehaviour
     public Companion GetCompanionBasedOnPercentage()
     {
         bool found = false;
-        int count = 1;
+        int index = 1;
 
         while (!found)
         {
@@ -330,11 +330,11 @@ public class BattleManager : MonoBehaviour
                 if (Random.Range(0, 100) <= playerCompanions.GetIndex(i).GetComponent<Companion>().MySpot.MyHitPercent)
                 {
                     found = true;
-                    count = i;
+                    index = i;
                 }
             }
         }
 
-        return playerCompanions.GetIndex(count).GetComponent<Companion>();
+        return playerCompanions.GetIndex(index).GetComponent<Companion>();
     }
 }

@@ -52,8 +52,8 @@ public class GameTools : MonoBehaviour
         return clone;
     }
 
-    public void KeyPressedAction(KeyCode keyCode, UnityAction onPressed, UnityAction onNotPressed) //Invokes the onPressedAction if the given key is pressed, else if it is other key
-    {                                                                                            //not just the mouse buttons ones pressed, invokes the onNotPressedAction
+    public void KeyPressedAction(KeyCode keyCode, UnityAction onPressed, UnityAction onNotPressed) //Invokes onPressed if the given key is pressed, else if it is other key
+    {                                                                                            //not just the mouse buttons ones pressed, invokes onNotPressed
         if(Input.GetKeyDown(keyCode))
         {
             if(onPressed != null)

@@ -27,19 +27,19 @@ public class HealthBar : Bar
     {
         this.healthManager = healthManager;
         bar = transform.Find("Bar");
-        healthManager.onHealthChanged += HealthSystem_OnHealthChanged;
+        healthManager.onHealthChanged += HealthManager_OnHealthChanged;
     }
 
     /// <summary>
     /// Called when [health changed].
     /// </summary>
-    private void HealthSystem_OnHealthChanged()
+    private void HealthManager_OnHealthChanged()
     {
         bar.localScale = new Vector3(healthManager.GetHealthPercent(), 1, 1);
     }
 
     private void OnDestroy()
     {
-        healthManager.onHealthChanged -= HealthSystem_OnHealthChanged;
+        healthManager.onHealthChanged -= HealthManager_OnHealthChanged;
     }
 }

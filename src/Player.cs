@@ -15,9 +15,9 @@ public class Player : Character
     public override void AddCharacters(){
         foreach (GameObject charac in charactersPf)
         {
-            GameObject temp = GameTools.MyInstance.InstantiateObject(charac, transform.localPosition, container.transform);
-            temp.GetComponent<Companion>().SetEnabled(false);
-            characters.Add(temp);
+            GameObject character = GameTools.MyInstance.InstantiateObject(charac, transform.localPosition, container.transform);
+            character.GetComponent<Companion>().SetEnabled(false);
+            characters.Add(character);
         }
     }
 }

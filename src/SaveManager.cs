@@ -197,9 +197,9 @@ public class SaveManager : MonoBehaviour {
     public bool IsAnyGameSaved()
     {
         bool saved= false;
-        foreach (var i in ids)
+        foreach (var id in ids)
         {
-            if(SaveSystem.PathExists(Application.persistentDataPath + "/"+i+".mau"))
+            if(SaveSystem.PathExists(Application.persistentDataPath + "/"+id+".mau"))
             {
                 saved = true;
             }

@@ -15,7 +15,7 @@ public class VideoManager : MonoBehaviour
 {
     [SerializeField] VideoClip[] videos;
     VideoPlayer videoPlayer;
-    UnityAction temp;
+    UnityAction onVideoComplete;
 
     static VideoManager instance;
     public static VideoManager MyInstance
@@ -46,9 +46,9 @@ public class VideoManager : MonoBehaviour
         
         if(onComplete != null)
         {
-            // The handler, added on the first call only, invokes the onComplete stored in temp whenever the clip reaches its end.
-            if (temp == null) videoPlayer.loopPointReached += (VideoPlayer vp) => { temp.Invoke(); };
-            temp = onComplete;
+            // The handler, added on the first call only, invokes the onComplete stored in onVideoComplete whenever the clip reaches its end.
+            if (onVideoComplete == null) videoPlayer.loopPointReached += (VideoPlayer vp) => { onVideoComplete.Invoke(); };
+            onVideoComplete = onComplete;
         }
 
         videoPlayer.SetTargetAudioSource(0, SFXManager.MyInstance.voiceAudioSource);
