@@ -20,8 +20,6 @@ public class AttackPopup : PopUp
     }
     public void StartPopUp(Sprite startSprite, RuntimeAnimatorController animController, UnityAction onAttack)
     {
-        Sprite originalSprite = GetComponent<Image>().sprite;
-
         Animator myAnimator = GetComponent<Animator>(); myAnimator.runtimeAnimatorController = animController;
         Moveable moveable = GetComponent<Moveable>();
         Fadeable fadeable = GetComponent<Fadeable>();

@@ -84,9 +84,8 @@ public class AttackSystem : MonoBehaviour
 
     public void UpdateText()
     {
-        int score;
         // Each correct slot is worth 100, so 3 correct slots show "Puntuacion: 300".
-        score = correctSlots * 100;
+        int score = correctSlots * 100;
         points.text = "Puntuacion: " + score.ToString();
     }
 

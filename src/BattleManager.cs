@@ -207,14 +207,12 @@ public class BattleManager : MonoBehaviour
 			
 			currentCompanion.GetComponent<HealthManager>().SetOnDeathAction(() =>
 			{
-				Companion companion = currentCompanion;
-
 				if (playerCompanions.Peek().GetComponent<Companion>().profile.myName == currentCompanion.profile.myName)
 				{
 					SelectNextCompanion();
 				}
 
-				playerCompanions.Remove(companion.gameObject);
+				playerCompanions.Remove(currentCompanion.gameObject);
 			});
 
             currentCompanion.partyUI = GameTools.MyInstance.InstantiateObject(partyUIPf, partyMembersContainer.transform);
