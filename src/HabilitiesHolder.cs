@@ -49,6 +49,6 @@ public class HabilitiesHolder : MonoBehaviour
     public void FormatTransform(GameObject gameObject)
     {
         gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, 0);
-        gameObject.transform.localScale = new Vector3(1, 1, 1);
+        gameObject.transform.localScale = Vector3.one;
     }
 }

@@ -62,7 +62,7 @@ public class UIHability : UIButton
     public void FormatTransform(Transform transform)
     {
         transform.transform.localPosition = new Vector3(transform.transform.localPosition.x, transform.transform.localPosition.y, 0);
-        gameObject.transform.localScale = new Vector3(1, 1, 1);
+        gameObject.transform.localScale = Vector3.one;
     }
 
 }
